@@ -8,7 +8,7 @@ public class CharacterMovement : MonoBehaviour {
 	public int rayRange = 20;
 	public float moveSpeed = 5.0F;
 	public GameObject prefab;
-	bool isTrue;
+	bool collided;
 
 	void Start () {
 		controller = GetComponent <CharacterController>();
@@ -44,9 +44,9 @@ public class CharacterMovement : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider collider){
-		if(collider.gameObject.tag == "Player" && !isTrue){
+		if(collider.gameObject.tag == "Player" && !collided){
 			Debug.Log("Car Collides !");
-			isTrue = true;
+			collided = true;
 			Destroy(this.gameObject);
 			GameObject.Instantiate(prefab, this.gameObject.transform.position, Quaternion.Euler(0f, 0f, 0f));
 		}

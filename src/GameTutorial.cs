@@ -18,9 +18,9 @@ public class GameTutorial : MonoBehaviour {
 		}
 	}
 
-	IEnumerator ShowNextMsg(int t)
+	IEnumerator ShowNextMsg(int seconds)
 	{
-		yield return new WaitForSeconds(t);
+		yield return new WaitForSeconds(seconds);
 		if(count!=5)
 		{
 			Time.timeScale = 0f;
