@@ -13,7 +13,7 @@ public class parking : MonoBehaviour {
 	public bool end;
 	public bool complete;
 	public bool failed;
-	int lvl;
+	int levelUnlock;
 	bool nextring=true, nextstar=true;
 	void Start () {
 		end = false;
@@ -24,7 +24,7 @@ public class parking : MonoBehaviour {
 		levelfailed.SetActive (false);
 		levelcomplete.SetActive (false);
 		ConsoliAds.Instance.HideBanner();
-		lvl = Preferences.Instance.LevelUnlock;
+		levelUnlock = Preferences.Instance.LevelUnlock;
 	}
 
 	void Update () {
@@ -105,8 +105,8 @@ public class parking : MonoBehaviour {
 		AudioListener.pause = false;
 		AudioListener.volume = 0f;
 		levelcomplete.SetActive (true);
-		print("out "+Preferences.Instance.Level+"  "+lvl);
-		if (Preferences.Instance.Level == lvl) {
+		print("out "+Preferences.Instance.Level+"  "+levelUnlock);
+		if (Preferences.Instance.Level == levelUnlock) {
 			print("in "+Preferences.Instance.Level);
 			if(Preferences.Instance.Level<7){
 				Preferences.Instance.LevelUnlock++;}
