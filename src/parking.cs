@@ -32,7 +32,6 @@ public class parking : MonoBehaviour {
 		
 		int minutes = (int)timever / 60;
 		int seconds = (int)timever % 60; 
-		int fraction = (int)(timever * 100) % 100;
 		if(timever > 0){
 			timetext.text=string.Format("{0:00}:{1:00}",minutes,seconds);
 			
