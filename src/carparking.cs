@@ -12,10 +12,10 @@ public class carparking : MonoBehaviour {
 	void Update () {
 	
 	}
-	void OnTriggerEnter(Collider collision) 
+	void OnTriggerEnter(Collider collider) 
 	{
 
-		if (collision.gameObject.name == "P1")
+		if (collider.gameObject.name == "P1")
 		{
 			car2dummy.SetActive(true);
 		car2.SetActive(false);
@@ -23,7 +23,7 @@ public class carparking : MonoBehaviour {
 			car1.SetActive(true);
 			finish.SetActive(true);
 		}
-		if(collision.gameObject.name == "P2")
+		if(collider.gameObject.name == "P2")
 		{
 			
 		}

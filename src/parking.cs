@@ -50,21 +50,21 @@ public class parking : MonoBehaviour {
 			GameOver();
 		}
 		}
-	void OnTriggerEnter(Collider collision) 
+	void OnTriggerEnter(Collider collider) 
 	{
-		if (collision.gameObject.name == "P1")
+		if (collider.gameObject.name == "P1")
 		{
 			
 		}
-		if(collision.gameObject.name == "P2")
+		if(collider.gameObject.name == "P2")
 		{
 			StartCoroutine(LevelComplete());
 		}
-		if(collision.gameObject.tag == "over" && Preferences.Instance.Level==6)
+		if(collider.gameObject.tag == "over" && Preferences.Instance.Level==6)
 			{print ("over");
 			GameOver();
 		}
-			if(collision.gameObject.tag == "tarren" && Preferences.Instance.Level==6)
+			if(collider.gameObject.tag == "tarren" && Preferences.Instance.Level==6)
 			{
 				print ("treen");
 				GameOver();

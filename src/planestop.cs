@@ -10,9 +10,9 @@ public class planestop : MonoBehaviour {
 	void Update () {
 	
 	}
-	void OnTriggerEnter(Collider collision)
+	void OnTriggerEnter(Collider collider)
 	{
-		if (collision.gameObject.name == "planestopcolider")
+		if (collider.gameObject.name == "planestopcolider")
 				{
 						transform.GetComponent<Rigidbody>().mass = 100;
 			
